@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Advances the particle system by real time, so it keeps playing when Time.timeScale is zero.
+/// </summary>
+public class ParticaleAnimator : MonoBehaviour{
+	ParticleSystem particle;
+	double lastTime;
+
+	void Awake() {
+		particle = GetComponent<ParticleSystem>();
+	}
+
+	void Start () {
+		lastTime = Time.realtimeSinceStartup;
+	}
+
+	void Update() {
+		float deltaYime = Time.realtimeSinceStartup - (float)lastTime;
+		particle.Simulate(deltaYime,true,false);
+		lastTime = Time.realtimeSinceStartup;
+	}
+}
