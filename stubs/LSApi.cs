@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class LSApi : MonoBehaviour
 {
-	const float VideoSeconds = 3, LoadSeconds = 3;
+	const float VideoSeconds = 3, LoadSeconds = 2;
 	bool initialised;
 	float showing, loading;
 	Action rewardCallback;
