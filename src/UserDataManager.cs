@@ -73,19 +73,18 @@ public class UserDataManager
 
 	public void UnlockRole (int id)
 	{
-		var list = GetUnlockRoleList ();
-		if (!list.Contains (id)) {
-			list.Add (id);
-		}
-		PlayerPrefs.SetString ("UnlockRoleList", string.Join (",", list));
-		PlayerPrefs.Save ();
+		StoreRoleList (GetUnlockRoleList ().Union (new int[] { id }));
 	}
 
 	public void UnlockAllRole ()
 	{
-		for (int id = 1; id <= RoleCoin.Length; id++) {
-			UnlockRole (id);
-		}
+		StoreRoleList (GetUnlockRoleList ().Union (Enumerable.Range (1, RoleCoin.Length)));
+	}
+
+	private static void StoreRoleList (IEnumerable<int> list)
+	{
+		PlayerPrefs.SetString ("UnlockRoleList", string.Join (",", list));
+		PlayerPrefs.Save ();
 	}
 
 	public int GetRoleCoin (int id)
