@@ -39,6 +39,14 @@ public class Localize : MonoBehaviour {
                 if (en[i] != null)
                     en[i].SetActive(true);
             }
+
+            if (defaultShow != null) {
+                for (int i = 0; i < defaultShow.Length; i++)
+                {
+                    if (defaultShow[i] != null)
+                        defaultShow[i].SetActive(false);
+                }
+            }
         }
         else if (LanguageService.Instance.Language.Name == "Chinese")
         {
@@ -53,6 +61,14 @@ public class Localize : MonoBehaviour {
                 if (en[i] != null)
                     en[i].SetActive(false);
             }
+
+            if (defaultShow != null) {
+                for (int i = 0; i < defaultShow.Length; i++)
+                {
+                    if (defaultShow[i] != null)
+                        defaultShow[i].SetActive(false);
+                }
+            }
         }
         else {
             for (int i = 0; i < cn.Length; i++)
@@ -66,8 +82,8 @@ public class Localize : MonoBehaviour {
                 if (en[i] != null)
                     en[i].SetActive(false);
             }
-            // defaultShow objects are only switched on in this branch and are never switched off
-            // here, so they stay visible after a later switch to English or Chinese.
+            // defaultShow objects are only switched on in this branch; English and Chinese
+            // switch them off again.
             if (defaultShow != null && defaultShow.Length > 0) {
                 for (int i = 0; i < defaultShow.Length; i++)
                 {

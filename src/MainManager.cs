@@ -576,12 +576,17 @@ public class MainManager : MonoBehaviour
 		if (lsapi.isAdPlayable (1)) {
 			lsapi.ShowVideoAd (1);
 		} else {
+			if (bg_Audio != null) {
+				bg_Audio.Play ();
+			}
 		}
 	}
 
 	private void OnVideoAdWatched ()
 	{
-		bg_Audio.Play ();
+		if (bg_Audio != null) {
+			bg_Audio.Play ();
+		}
 		var adbuyTime                     = UserDataManager.Instance.ADCount;
 		var coin                          = UserDataManager.Instance.GameCoin;
 		// The reward is taken from the count before the increment, so the first ad of the day pays

@@ -220,6 +220,18 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void AVideoPaysWithNoMusicInTheScene ()
+	{
+		SceneManager.LoadScene ("Main");
+		GameObject.FindGameObjectWithTag ("AudioManager").tag = "Untagged";
+		Frames (Scenes.FrameSeconds);
+		var main = MainManager.Instance;
+		Send ("LookAD");
+		Frames (3.1f);
+		Assert.Equal ("25", main.txtGameCoin.text);
+	}
+
+	[Fact]
 	public void TheTenthAdOfTheDayEndsTheOffer ()
 	{
 		PlayerPrefs.SetInt ("ADTime", Today ());
@@ -277,7 +289,7 @@ public class MenuTests : SceneTest
 		Assert.Equal ("France", LanguageService.Instance.Language.Name);
 		Assert.True (localize.defaultShow[0].activeSelf && !localize.cn[0].activeSelf && !localize.en[0].activeSelf);
 		Send ("SelectLanguage", "Chinese");
-		Assert.True (localize.cn[0].activeSelf && !localize.en[0].activeSelf);
+		Assert.True (localize.cn[0].activeSelf && !localize.en[0].activeSelf && !localize.defaultShow[0].activeSelf);
 		Assert.Equal (1, main.LocalizeImgHide[0].color.a);
 		Assert.All (textFonts, t => Assert.Equal (main.cntFont, t.font));
 		Send ("SelectLanguage", "English");
