@@ -143,7 +143,7 @@ public class MainManager : MonoBehaviour
 			// SetAudio uses the same offset.
 			ImgAudio.GetComponent<Transform> ().localPosition = new Vector3 (ImgAudioLocalV3.x - 54, ImgAudioLocalV3.y, ImgAudioLocalV3.z);
 		}
-		int adbuyTime = 0;
+		int adCount = 0;
 		// The daily ad counter is reset when the stored day differs from today, so the limit of 10
 		// ads applies per calendar day.
 		var today= TimeTools.ConvertDateTimeInt(DateTime.Now.Date);
@@ -152,18 +152,18 @@ public class MainManager : MonoBehaviour
 			UserDataManager.Instance.ADTime = today;
 			UserDataManager.Instance.Save();
 		} else {
-			adbuyTime = UserDataManager.Instance.ADCount;
+			adCount = UserDataManager.Instance.ADCount;
 
 		}
-		// ADCoin has 10 entries, so adbuyTime must stay below 10 before indexing; at 10 or more
+		// ADCoin has 10 entries, so adCount must stay below 10 before indexing; at 10 or more
 		// the offer is replaced by the max notice.
-		if (adbuyTime >= 10) {
+		if (adCount >= 10) {
 			AdGetGameCoin.SetActive(false);
 			AdMax.SetActive(true);
 		} else {
 			// The reward grows with each ad watched today: the first gives 25, the fourth 40, the
 			// tenth 70.
-			txtADGameCoin.text    = ADCoin[adbuyTime].ToString ();
+			txtADGameCoin.text    = ADCoin[adCount].ToString ();
 		}
 
 		lsapi.InitSdk ();
@@ -222,9 +222,9 @@ public class MainManager : MonoBehaviour
 		// time.
 		DateTime startTime = new DateTime (2016, 9, 8, 0, 0, 0);
 		DateTime endTime = new DateTime (2016, 9, 19, 23, 59, 59);
-		DateTime noewTime = DateTime.Now;
+		DateTime nowTime = DateTime.Now;
 
-		if (noewTime >= startTime && noewTime <= endTime) {
+		if (nowTime >= startTime && nowTime <= endTime) {
 			btnShop.SetActive(false);
 			btnMidautumnFestival.SetActive(true);
 			MidautumnFestivalDiscount.SetActive(true);
@@ -548,8 +548,8 @@ public class MainManager : MonoBehaviour
 	{
 		var today = TimeTools.ConvertDateTimeInt(DateTime.Now.Date);
 		if (UserDataManager.Instance.ADTime == today) {
-			var adbuyTime = UserDataManager.Instance.ADCount;
-			if(adbuyTime<10){
+			var adCount = UserDataManager.Instance.ADCount;
+			if(adCount<10){
 				if (bg_Audio != null) {
 					bg_Audio.Stop();
 				}
@@ -559,8 +559,8 @@ public class MainManager : MonoBehaviour
 				lsapi.SetRewardCallback(OnAdRewardCallback);
 			}
 		}else{
-				var adbuyTime = 0;
-				UserDataManager.Instance.ADCount=adbuyTime;
+				var adCount = 0;
+				UserDataManager.Instance.ADCount=adCount;
 				UserDataManager.Instance.ADTime = today;
 				UserDataManager.Instance.Save();
 				if (bg_Audio != null) {
@@ -587,26 +587,26 @@ public class MainManager : MonoBehaviour
 		if (bg_Audio != null) {
 			bg_Audio.Play ();
 		}
-		var adbuyTime                     = UserDataManager.Instance.ADCount;
+		var adCount                       = UserDataManager.Instance.ADCount;
 		var coin                          = UserDataManager.Instance.GameCoin;
 		// The reward is taken from the count before the increment, so the first ad of the day pays
 		// ADCoin[0].
-		coin                             += ADCoin[adbuyTime];
-		adbuyTime                        += 1;
-		UserDataManager.Instance.ADCount  = adbuyTime;
+		coin                             += ADCoin[adCount];
+		adCount                          += 1;
+		UserDataManager.Instance.ADCount  = adCount;
 		UserDataManager.Instance.GameCoin = coin;
 		UserDataManager.Instance.Save ();
 		txtGameCoin.text                  = coin.ToString ();
 		// After the tenth ad the offer is hidden and ad polling is stopped for the rest of the
 		// session.
-		if (adbuyTime >= 10) {
+		if (adCount >= 10) {
 			txtADGameCoin.text    = ADCoin[0].ToString ();
 			AdGetGameCoin.SetActive (false);
 			AdMax.SetActive (true);
 			StopTimer ();
 			canRequestAdState=false;
 		} else {
-			txtADGameCoin.text    = ADCoin[adbuyTime].ToString ();
+			txtADGameCoin.text    = ADCoin[adCount].ToString ();
 		}
 	}
 	public	void     OnClickYakumo ()
@@ -760,12 +760,12 @@ public class MainManager : MonoBehaviour
 	/// </summary>
 	private int GetRoleIndexByProductId(string productid)
 	{
-		int colorId = 0;
+		int roleNumber = 0;
 		string[] parts = productid.Split(new char[] { '_' });
 		if (parts.Length > 1){
-			colorId = int.Parse(parts[1]);
+			roleNumber = int.Parse(parts[1]);
 		}
-		var id = colorId + 10000;
+		var id = roleNumber + 10000;
 		var a = UserDataManager.RoleCoin.Length;
 		for (int i = 0; i < a; i++)
 		{

@@ -16,8 +16,8 @@ public class ParticaleAnimator : MonoBehaviour{
 	}
 
 	void Update() {
-		float deltaYime = Time.realtimeSinceStartup - (float)lastTime;
-		particle.Simulate(deltaYime,true,false);
+		float deltaTime = Time.realtimeSinceStartup - (float)lastTime;
+		particle.Simulate(deltaTime,true,false);
 		lastTime = Time.realtimeSinceStartup;
 	}
 }
