@@ -83,7 +83,7 @@ public class LanguageManager
         {
             language = "Korean";
         }
-        else if (language=="portuguese"||language=="pt"||language=="pt-cn"||language=="pt-br"||language=="por"||language=="pt-br")
+        else if (language=="portuguese"||language=="pt"||language=="pt-cn"||language=="pt-br"||language=="por")
         {
             language = "Portuguese";
         }

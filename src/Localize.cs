@@ -17,7 +17,7 @@ public class Localize : MonoBehaviour {
         RefreshState();
         // Registers this component so it can be refreshed again after the language changes. It is
         // added again each time Start runs.
-        LanguageService.Instance.LocalizeList.Add(GetComponent<Localize>());
+        LanguageService.Instance.LocalizeList.Add(this);
     }
 
     /// <summary>

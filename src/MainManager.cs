@@ -121,8 +121,7 @@ public class MainManager : MonoBehaviour
 		txtGameCoin.text    = UserDataManager.Instance.GameCoin.ToString ();
 		// The role total is the length of RoleCoin, so the progress text reads "unlocked/total",
 		// e.g. 3 unlocked of 12 gives "3/12".
-		var a               = UserDataManager.RoleCoin.Length;
-		txtRoleProgress.text = RoleList.Count + "/" + a.ToString ();
+		txtRoleProgress.text = RoleList.Count + "/" + UserDataManager.RoleCoin.Length;
 		
 		if (ReplayManager.IsSupportReplay ()) {
 			if (!ReplayManager.RecordState) {
@@ -489,7 +488,7 @@ public class MainManager : MonoBehaviour
 		// minus 10000 gives the product suffix, e.g. 10003 gives "role_3".
 		if(needCoin<10000)
 		{
-		if (coin < UserDataManager.Instance.GetRoleCoin (ScrollObject.GetRoleID ())) {
+		if (coin < needCoin) {
 			// DOTweenFlag stops a second "not enough coins" fade from starting while one is still
 			// playing.
 			if(DOTweenFlag)
@@ -510,15 +509,14 @@ public class MainManager : MonoBehaviour
 		} else {
 			// Coins are deducted only after the balance check above, so the stored balance cannot
 			// go below zero here.
-			coin -= UserDataManager.Instance.GetRoleCoin (ScrollObject.GetRoleID ());
+			coin -= needCoin;
 	       
 			UserDataManager.Instance.UnlockRole (ScrollObject.GetRoleID ());
 			UserDataManager.Instance.GameCoin = coin;
 			UserDataManager.Instance.Save ();
 			RoleList           = UserDataManager.Instance.GetUnlockRoleList ();
 			txtGameCoin.text   = coin.ToString ();
-			var a              = UserDataManager.RoleCoin.Length;
-			txtRoleProgress.text = RoleList.Count + "/" + a.ToString ();
+			txtRoleProgress.text = RoleList.Count + "/" + UserDataManager.RoleCoin.Length;
 			ScrollObject.IsMove = true;
 		}
 		}
@@ -537,8 +535,7 @@ public class MainManager : MonoBehaviour
 				RoleList = UserDataManager.Instance.GetUnlockRoleList();
 				// RoleGameObjList is zero-based while role ids start at 1.
 				roleCreate.RoleGameObjList[roleId-1].GetComponent<RoleUIShow>().SetShowState();
-				int a = UserDataManager.RoleCoin.Length;
-				txtRoleProgress.text = RoleList.Count + "/" + a.ToString ();
+				txtRoleProgress.text = RoleList.Count + "/" + UserDataManager.RoleCoin.Length;
 				bot_choose.GetComponent<Button>().interactable = true;
 				bot_unlock.GetComponent<Button>().interactable = false;
 			}
@@ -559,8 +556,7 @@ public class MainManager : MonoBehaviour
 				lsapi.SetRewardCallback(OnAdRewardCallback);
 			}
 		}else{
-				var adCount = 0;
-				UserDataManager.Instance.ADCount=adCount;
+				UserDataManager.Instance.ADCount=0;
 				UserDataManager.Instance.ADTime = today;
 				UserDataManager.Instance.Save();
 				if (bg_Audio != null) {
@@ -622,13 +618,12 @@ public class MainManager : MonoBehaviour
 				Coin += 10000;
 				UserDataManager.Instance.GameCoin = Coin;
 				txtGameCoin.text = Coin.ToString ();
-				string[] arrays = { "ACHIEVEMENT_ID_1", "ACHIEVEMENT_ID_2", "ACHIEVEMENT_ID_3", "ACHIEVEMENT_ID_4", "ACHIEVEMENT_ID_5", "ACHIEVEMENT_ID_6" };
-				PrironorSDK.UnlockAchievements(arrays[0]);
-				PrironorSDK.UnlockAchievements(arrays[1]);
-				PrironorSDK.UnlockAchievements(arrays[2]);
-				PrironorSDK.UnlockAchievementsSteps(arrays[3],4);
-				PrironorSDK.UnlockAchievementsSteps(arrays[4],2);
-				PrironorSDK.UnlockAchievementsSteps(arrays[5],2);
+				PrironorSDK.UnlockAchievements(UserDataManager.AIds[0]);
+				PrironorSDK.UnlockAchievements(UserDataManager.AIds[1]);
+				PrironorSDK.UnlockAchievements(UserDataManager.AIds[2]);
+				PrironorSDK.UnlockAchievementsSteps(UserDataManager.AIds[3],4);
+				PrironorSDK.UnlockAchievementsSteps(UserDataManager.AIds[4],2);
+				PrironorSDK.UnlockAchievementsSteps(UserDataManager.AIds[5],2);
 				PlayerPrefs.SetInt ("GAME_SURPRISE", 1);
 			}
 		}
@@ -664,8 +659,8 @@ public class MainManager : MonoBehaviour
 	/// Shows every role as unlocked, e.g. "12/12"; used after unlocking all roles.
 	/// </summary>
 	public void  SetRoleNumText(){
-		int a = UserDataManager.RoleCoin.Length;
-		txtRoleProgress.text = a+"/"+a;
+		int roleCount = UserDataManager.RoleCoin.Length;
+		txtRoleProgress.text = roleCount+"/"+roleCount;
 	}
 
 
@@ -678,16 +673,16 @@ public class MainManager : MonoBehaviour
 				{
 						if (tipTextObj != null)
 						{
-								tipTextObj[0].gameObject.SetActive(false);
-								tipTextObj[1].gameObject.SetActive(true);
+								tipTextObj[0].SetActive(false);
+								tipTextObj[1].SetActive(true);
 						}
 				}
 				else
 				{
 						if (tipTextObj != null)
 						{
-								tipTextObj[0].gameObject.SetActive(true);
-								tipTextObj[1].gameObject.SetActive(false);
+								tipTextObj[0].SetActive(true);
+								tipTextObj[1].SetActive(false);
 						}
 						// Products arrive as a semicolon-separated list; empty entries from
 						// trailing separators are skipped below.
@@ -766,8 +761,7 @@ public class MainManager : MonoBehaviour
 			roleNumber = int.Parse(parts[1]);
 		}
 		var id = roleNumber + 10000;
-		var a = UserDataManager.RoleCoin.Length;
-		for (int i = 0; i < a; i++)
+		for (int i = 0; i < UserDataManager.RoleCoin.Length; i++)
 		{
 			if (UserDataManager.RoleCoin[i] == id)
 			{
