@@ -154,9 +154,9 @@ public class MainManager : MonoBehaviour
 			adCount = UserDataManager.Instance.ADCount;
 
 		}
-		// ADCoin has 10 entries, so adCount must stay below 10 before indexing; at 10 or more
-		// the offer is replaced by the max notice.
-		if (adCount >= 10) {
+		// ADCoin has one entry for each of the day's ads, so adCount must stay below its length
+		// before indexing; at that limit the offer is replaced by the max notice.
+		if (adCount >= ADCoin.Length) {
 			AdGetGameCoin.SetActive(false);
 			AdMax.SetActive(true);
 		} else {
@@ -546,7 +546,7 @@ public class MainManager : MonoBehaviour
 		var today = TimeTools.ConvertDateTimeInt(DateTime.Now.Date);
 		if (UserDataManager.Instance.ADTime == today) {
 			var adCount = UserDataManager.Instance.ADCount;
-			if(adCount<10){
+			if(adCount<ADCoin.Length){
 				if (bg_Audio != null) {
 					bg_Audio.Stop();
 				}
@@ -595,7 +595,7 @@ public class MainManager : MonoBehaviour
 		txtGameCoin.text                  = coin.ToString ();
 		// After the tenth ad the offer is hidden and ad polling is stopped for the rest of the
 		// session.
-		if (adCount >= 10) {
+		if (adCount >= ADCoin.Length) {
 			txtADGameCoin.text    = ADCoin[0].ToString ();
 			AdGetGameCoin.SetActive (false);
 			AdMax.SetActive (true);
