@@ -493,16 +493,16 @@ public class MainManager : MonoBehaviour
 			// playing.
 			if(DOTweenFlag)
 			{
-				Sequence seq_UIEnter = DOTween.Sequence();
-				seq_UIEnter.OnStart(() => {
+				Sequence seq_LackCoin = DOTween.Sequence();
+				seq_LackCoin.OnStart(() => {
 					DOTweenFlag = false;
 				});	
 				
 
-				seq_UIEnter.Append(LackCoin.GetComponent<CanvasGroup> ().DOFade(1,0.5f));
-				seq_UIEnter.AppendInterval(1f);
-				seq_UIEnter.Append(LackCoin.GetComponent<CanvasGroup> ().DOFade( 0,0.5f));
-				seq_UIEnter.OnComplete(() => {
+				seq_LackCoin.Append(LackCoin.GetComponent<CanvasGroup> ().DOFade(1,0.5f));
+				seq_LackCoin.AppendInterval(1f);
+				seq_LackCoin.Append(LackCoin.GetComponent<CanvasGroup> ().DOFade( 0,0.5f));
+				seq_LackCoin.OnComplete(() => {
 					DOTweenFlag = true;
 				});
 			}
@@ -735,16 +735,16 @@ public class MainManager : MonoBehaviour
 				}
 		// The restore notice fades in and out whatever the result, and shares DOTweenFlag with the
 		// coin notice.
-		Sequence seq_UIEnter = DOTween.Sequence();
-		seq_UIEnter.OnStart(() => {
+		Sequence seq_RestoreTips = DOTween.Sequence();
+		seq_RestoreTips.OnStart(() => {
 			DOTweenFlag = false;
 		});	
 		
 		
-		seq_UIEnter.Append(restoreTips.GetComponent<CanvasGroup> ().DOFade(1,0.5f));
-		seq_UIEnter.AppendInterval(1f);
-		seq_UIEnter.Append(restoreTips.GetComponent<CanvasGroup> ().DOFade( 0,0.5f));
-		seq_UIEnter.OnComplete(() => {
+		seq_RestoreTips.Append(restoreTips.GetComponent<CanvasGroup> ().DOFade(1,0.5f));
+		seq_RestoreTips.AppendInterval(1f);
+		seq_RestoreTips.Append(restoreTips.GetComponent<CanvasGroup> ().DOFade( 0,0.5f));
+		seq_RestoreTips.OnComplete(() => {
 			DOTweenFlag = true;
 		});
 		

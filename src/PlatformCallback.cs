@@ -3,7 +3,7 @@ using UnityEngine;
 //This class receives the platform's replay recording results
 public class PlatformCallback : MonoBehaviour {
 
-	//those buttons will swich their status according to the result of start recording.
+	//those buttons will switch their status according to the result of start recording.
 	public  GameObject StartRecord;
 	public  GameObject StopRecord;
 
